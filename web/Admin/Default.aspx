@@ -1,4 +1,5 @@
 <%@ Page Language="C#" %>
+<%@ Register Src="~/Admin/YanZen.ascx" TagName="YanZen" TagPrefix="uc2" %>
 <!DOCTYPE html>
 <html>
 <head runat="server"><meta charset="utf-8" /><title>管理首页</title></head>

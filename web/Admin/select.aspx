@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="select.aspx.cs" Inherits="Admin_select" ValidateRequest="false" %>
+<%@ Register Src="~/Admin/YanZen.ascx" TagName="YanZen" TagPrefix="uc2" %>
 <!DOCTYPE html>
 <html>
 <head runat="server"><meta charset="utf-8" /><title>SQL 查询</title></head>

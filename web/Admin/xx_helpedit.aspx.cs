@@ -7,6 +7,7 @@
  * and both actions end by redirecting to the list page.
  */
 using System;
+using System.Linq;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;

@@ -18,7 +18,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using Wuqi.Webdiyer;
-using GlobalDB;
 using System.Data.SqlClient;
 
 

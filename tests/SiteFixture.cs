@@ -43,7 +43,7 @@ public class SiteFixture : IDisposable
         string line;
         while ((line = run.StandardOutput.ReadLine()) != null && !line.StartsWith("site:")) log.AppendLine(line);
         if (line == null) throw new Exception("run.sh ended: " + log);
-        run.BeginOutputReadLine();
+        run.StandardOutput.ReadToEndAsync();
         new Browser(this).Get("/");  // the first request compiles the site
     }
 

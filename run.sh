@@ -33,6 +33,7 @@ http {
     root $SITE;
     location ~* ^/(App_Data|App_Code|Bin)/|\.(cs|config|sql)\$ { return 404; }
     location /upfiles/ { alias $SITE/UpFiles/; }
+    location = /Help/ { index Default.html; }
     location ~* (\.(aspx|axd|ashx)|/)\$ {
       fastcgi_pass 127.0.0.1:$FCGI_PORT;
       include /etc/nginx/fastcgi_params;

@@ -94,7 +94,7 @@ public partial class Admin_xx_helpadd : System.Web.UI.Page
     protected void BindKindList()
     {
         KindList.Items.Clear();
-        KindList.Items.Add(new ListItem("选择信息类别", ""));
+        KindList.Items.Add(new ListItem("选择信息类别", "0"));
         using (SqlConnection conn = new SqlConnection(GlobalDB.tb.SqlConnString))
         {
             string sql = "select * from xx_helpkind order by orderby";

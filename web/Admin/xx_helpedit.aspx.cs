@@ -120,6 +120,8 @@ public partial class Admin_xx_helpedit : System.Web.UI.Page
                 KindList.SelectedValue = myReader["HelpKindID"].ToString();
                 NewCheck.Checked = myReader["New"].ToString() == "1" ? true : false;
                 HotCheck.Checked = myReader["Hot"].ToString() == "1" ? true : false;
+                UpCheck.Checked = myReader["Up"].ToString() == "1" ? true : false;
+                ImgCheck.Checked = myReader["Img"].ToString() == "1" ? true : false;
                 HitsText.Text = myReader["Hits"].ToString();
                 Editor1.Value = myReader["Detail"].ToString();
                 EditDateLabel.Text = myReader["EditDate"].ToString();

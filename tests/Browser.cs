@@ -11,6 +11,8 @@ public class Browser
     readonly SiteFixture site;
     readonly HttpClient http;
     public string Html, Url;
+    // Files sent with the next Post as multipart/form-data: a FileUpload's ID -> (file name, bytes).
+    public readonly Dictionary<string, Tuple<string, byte[]>> Files = new Dictionary<string, Tuple<string, byte[]>>();
 
     public Browser(SiteFixture site)
     {
@@ -46,7 +48,14 @@ public class Browser
             if (nameValues[i + 1] == null) form.Remove(name); else form[name] = nameValues[i + 1];
         }
         string action = WebUtility.HtmlDecode(Attr(Regex.Match(Html, "<form[^>]*>").Value, "action") ?? "");
-        var content = new FormUrlEncodedContent(form);
+        HttpContent content = new FormUrlEncodedContent(form);
+        if (Files.Count > 0)
+        {
+            var multi = new MultipartFormDataContent();
+            foreach (var f in form) multi.Add(new StringContent(f.Value), f.Key);
+            foreach (var f in Files) multi.Add(new ByteArrayContent(f.Value.Item2), FullName(f.Key), f.Value.Item1);
+            Files.Clear(); content = multi;
+        }
         return Read(http.PostAsync(new Uri(new Uri(Url), action), content).Result);
     }
 
@@ -70,7 +79,8 @@ public class Browser
         foreach (Match m in Regex.Matches(Html, "<select[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
         {
             var opt = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"");
-            if (!opt.Success) opt = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
+            // a list box (size > 1) with nothing selected posts nothing, a drop-down its first option
+            if (!opt.Success && !Regex.IsMatch(m.Value, "^<select[^>]*size=\"([2-9]|[1-9][0-9])")) opt = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
             if (opt.Success) form[m.Groups[1].Value] = WebUtility.HtmlDecode(opt.Groups[1].Value);
         }
         foreach (Match m in Regex.Matches(Html, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))

@@ -182,5 +182,18 @@ public class Admin_xx_userjiqi : System.Web.UI.Page
     }
     protected void PiDelBtn_Click(object sender, EventArgs e)
     {
+        //删除勾选的机器人会员
+        using (DBClassesDataContext db = new DBClassesDataContext())
+        {
+            foreach (GridViewRow row in this.GridView1.Rows)
+            {
+                int UserID = (int)this.GridView1.DataKeys[row.RowIndex].Value;
+                if (((CheckBox)row.FindControl("DelCheck")).Checked)
+                    db.xx_User.DeleteOnSubmit(db.xx_User.Single(p => p.UserID == UserID));
+            }
+            db.SubmitChanges();
+        }
+        this.AspNetPager1.RecordCount = GlobalDB.tb.GetSqlCount("select count(*) as num from xx_user where demo=1");
+        BindData();
     }
 }

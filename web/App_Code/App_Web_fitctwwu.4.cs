@@ -710,5 +710,14 @@ public class User_Registration : System.Web.UI.Page, System.Web.SessionState.IRe
     }
     protected void RepeatSendLink_Click(object sender, EventArgs e)
     {
+        //刚注册的账号仍在 LoginIDText 中
+        if (GlobalDB.tb.ReSendRegMail(LoginIDText.Text))
+        {
+            ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('验证邮件已发送，请查看您的邮箱！');</script>");
+        }
+        else
+        {
+            ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('发送失败，请确认邮箱正确填写！');</script>");
+        }
     }
 }

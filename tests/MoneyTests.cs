@@ -61,6 +61,7 @@ public class MoneyTests
         new Browser(site).SignUp(c, a);
         b.Get("/User/TuiGuan.aspx");
         Assert.Contains("/tg/?n=" + a, b.Html);
+        Assert.Contains("value=\"" + a + "\"", new Browser(site).Get("/tg/?n=" + a));
         b.Post("$LookTuiGuanLink");
         Assert.Contains(c, b.Text);
     }

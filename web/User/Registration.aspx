@@ -1,4 +1,12 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="User_Registration" %>
+<script runat="server">
+    // 推广链接 /tg/?n=ID 转到这里，推荐人ID预先填好
+    protected override void OnLoadComplete(EventArgs e)
+    {
+        base.OnLoadComplete(e);
+        if (!IsPostBack && Request["n"] != null) TuiJianText.Text = Request["n"];
+    }
+</script>
 <!DOCTYPE html>
 <html>
 <head runat="server"><meta charset="utf-8" /><title><%= WebTitle %></title><%= WebKeyWords %><%= WebDescription %></head>

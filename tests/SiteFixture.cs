@@ -92,6 +92,7 @@ public class SiteFixture : IDisposable
     public void Dispose()
     {
         try { run.Kill(true); run.WaitForExit(10000); } catch (InvalidOperationException) { }
+        try { Directory.Delete(Path.GetDirectoryName(Site), true); } catch (IOException) { }
     }
 }
 

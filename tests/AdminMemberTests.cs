@@ -8,9 +8,6 @@ public class AdminMemberTests
     readonly SiteFixture site;
     public AdminMemberTests(SiteFixture site) { this.site = site; }
 
-    Browser Admin() { var a = new Browser(site); a.AdminLogin(); return a; }
-
-    Browser Member(string id) { var m = new Browser(site); m.SignUp(id); m.Login(id); return m; }
 
     static string Label(Browser b, string id) { return Regex.Match(b.Html, "id=\"" + id + "\"[^>]*>([^<]*)<").Groups[1].Value; }
 
@@ -30,8 +27,8 @@ public class AdminMemberTests
     public void J34_UserListPagesAndLinksToDetail()
     {
         string id = site.UniqueId("ul");
-        Member(id);
-        var admin = Admin();
+        site.Member(id);
+        var admin = site.Admin();
         for (int n = int.Parse(admin.Scalar("select count(*) from xx_user where demo=0")); n <= 20; n++)
             admin.Sql("insert into xx_user (LoginID,UserPass,AnQuanPass,Money,FBD,JiFen,Name,XinBie,QQ,Email,EmailCheck,Mobile,LoginNum,MyTouXian,InDate,EditDate,Demo)"
                 + " values ('old" + n + "','','',0,0,0,'','','','',0,'',0,'tou01','2000-01-01','2000-01-01',0)");
@@ -50,8 +47,8 @@ public class AdminMemberTests
     public void J35_UserInfoAddsAndDeductsAndResetsPassword()
     {
         string id = site.UniqueId("ui");
-        var m = Member(id);
-        var admin = Admin();
+        var m = site.Member(id);
+        var admin = site.Admin();
         OpenInfo(admin, id);
         foreach (var k in new[] { "Money", "FBD", "JiFen" })
         {
@@ -75,7 +72,7 @@ public class AdminMemberTests
     [Fact]
     public void J36_RobotMembersAddedCountedRefusedDeleted()
     {
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("/Admin/xx_userjiqi.aspx");
         int count = int.Parse(Label(admin, "CountLabel"));
         string vip = site.UniqueId("jqv"), plain = site.UniqueId("jqp");
@@ -105,13 +102,13 @@ public class AdminMemberTests
     public void J37_TopUpCreditedAndAnotherClosed()
     {
         string id = site.UniqueId("cz");
-        var m = Member(id);
+        var m = site.Member(id);
         foreach (var w in new[] { id + "a", id + "b" })
         {
             m.Get("/User/ChongZhi.aspx");
             m.Post("AddAliPayBtn", "AliPayNumText", w);
         }
-        var admin = Admin();
+        var admin = site.Admin();
         OpenInfo(admin, id);
         decimal money = decimal.Parse(Label(admin, "MoneyLabel"));
         admin.Get("/Admin/xx_userchong.aspx");
@@ -137,8 +134,8 @@ public class AdminMemberTests
     public void J38_WithdrawalFilteredPaidRefusedClosed()
     {
         string id = site.UniqueId("tx");
-        var m = Member(id);
-        var admin = Admin();
+        var m = site.Member(id);
+        var admin = site.Admin();
         admin.Sql("update xx_user set money=100 where loginid='" + id + "'");
         foreach (var a in new[] { "30", "40" })
         {

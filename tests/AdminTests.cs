@@ -10,7 +10,6 @@ public class AdminTests
     readonly SiteFixture site;
     public AdminTests(SiteFixture site) { this.site = site; }
 
-    Browser Admin() { var b = new Browser(site); b.AdminLogin(); return b; }
 
     // Runs the test, then puts the site copy's files back as they were.
     void Restoring(Action test, params string[] files)
@@ -24,7 +23,7 @@ public class AdminTests
     public void AdminAddRenameDeleteAndSignIn()
     {
         string name = site.UniqueId("adm"), name2 = name + "b";
-        var b = Admin();
+        var b = site.Admin();
         b.Get("/Admin/xx_admin.aspx");
         b.Post("AddBtn", "AdminNameText", name, "AdminPassText", "pass123");
         string id = Regex.Match(b.Html, "value=\"(\\d+)\">" + name + "<").Groups[1].Value;
@@ -45,7 +44,7 @@ public class AdminTests
     [Fact]
     public void SqlShowsRowsAndErrors()
     {
-        var b = Admin();
+        var b = site.Admin();
         var rows = b.Sql("select AdminName, 1+1 from xx_Admin where AdminName='admin'");
         Assert.Equal(new[] { "admin", "2" }, rows[0]);
         Assert.Contains("影响行数：1", b.Html);
@@ -60,7 +59,7 @@ public class AdminTests
         string a = site.UniqueId("old"), z = site.UniqueId("new");
         Restoring(() =>
         {
-            var b = Admin();
+            var b = site.Admin();
             b.Get("/Admin/xx_agreement.aspx");
             b.Post("Button1", "Editor1", "<p>协议 " + a + "</p>", "OldText", a, "NewText", z);
             Assert.Contains("协议 " + z, b.Html);
@@ -76,7 +75,7 @@ public class AdminTests
         string mark = site.UniqueId("foot");
         Restoring(() =>
         {
-            var b = Admin();
+            var b = site.Admin();
             b.Get("/Admin/xx_footer.aspx");
             b.Post("EditDate", "Editor1", "<b>" + mark + "</b>");
             Assert.Contains("底部样式保存成功", b.Html);
@@ -90,7 +89,7 @@ public class AdminTests
         string title = site.UniqueId("站点");
         Restoring(() =>
         {
-            var b = Admin();
+            var b = site.Admin();
             b.Get("/Admin/xx_systemset.aspx");
             Assert.Contains("value=\"list\"", b.Html);
             var jpeg = File.ReadAllBytes(Path.Combine(site.Root, "web/UpFiles/weblogo.jpg"));
@@ -114,7 +113,7 @@ public class AdminTests
     [Fact]
     public void BugPageOpens()
     {
-        var b = Admin();
+        var b = site.Admin();
         b.Get("/Admin/xx_bug.aspx");
         Assert.EndsWith("/Admin/xx_bug.aspx", b.Url);
         Assert.Contains("管理首页", b.Html);

@@ -34,8 +34,7 @@ public class HelpTests
     [Fact]
     public void KindAddEditDeleteRefusedWhileItHasArticles()
     {
-        var b = new Browser(site);
-        b.AdminLogin();
+        var b = site.Admin();
         string name = site.UniqueId("kind"), kind = AddKind(b, name);
         b.Post("$ListBox1", "ListBox1", kind);
         Assert.Contains("value=\"" + name + "\"", b.Html);
@@ -71,8 +70,7 @@ public class HelpTests
                 s.Write(Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: image/png\r\nContent-Length: " + png.Length + "\r\n\r\n").Concat(png).ToArray());
             }
         });
-        var b = new Browser(site);
-        b.AdminLogin();
+        var b = site.Admin();
         b.Get("/Admin/xx_helpadd.aspx");
         b.Post("AddBtn", "TitleText", "无分类", "Editor1", "x");
         Assert.Contains("alert('请选择帮助类别！')", b.Html);
@@ -89,8 +87,7 @@ public class HelpTests
     [Fact]
     public void EditKeepsFlagsThenDelete()
     {
-        var b = new Browser(site);
-        b.AdminLogin();
+        var b = site.Admin();
         string title = site.UniqueId("edit"), help = AddHelp(b, AddKind(b, site.UniqueId("kind")), title, "UpCheck", "on", "ImgCheck", "on");
         b.Get("/Admin/xx_helpedit.aspx?helpid=" + help);
         b.Post("EditBtn", "TitleText", title + "改", "HitsText", "9");
@@ -105,8 +102,7 @@ public class HelpTests
     [Fact]
     public void ListPagesAndSearches()
     {
-        var b = new Browser(site);
-        b.AdminLogin();
+        var b = site.Admin();
         string kind = AddKind(b, site.UniqueId("kind")), p = site.UniqueId("page");
         b.Sql("insert into xx_HelpInfo (Title, HelpKindID, Detail, Up, Img, New, Hot, Hits, InDate, EditDate) values "
             + string.Join(",", Enumerable.Range(0, 21).Select(i => "(N'" + p + "_" + i + "', " + kind + ", N'x', 0, 0, 0, 0, 0, getdate(), getdate())"))
@@ -126,8 +122,7 @@ public class HelpTests
     [Fact]
     public void GeneratorsWriteLinkedHelpPages()
     {
-        var b = new Browser(site);
-        b.AdminLogin();
+        var b = site.Admin();
         string name = site.UniqueId("kind"), kind = AddKind(b, name), title = site.UniqueId("view");
         string help = AddHelp(b, kind, title);
         string list = "list_" + kind + ".html", view = "view_" + kind + "_" + help + ".html";

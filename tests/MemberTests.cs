@@ -39,7 +39,7 @@ public class MemberTests
         string referrer = site.UniqueId("ref"), id = site.UniqueId("reg");
         new Browser(site).SignUp(referrer);
         Assert.Contains("注册成功！验证邮件已发送", new Browser(site).SignUp(id, referrer));
-        var admin = Admin();
+        var admin = site.Admin();
         var row = admin.Sql("select UserPass, AnQuanPass, Money, FBD, EmailCheck from xx_user where loginid='" + id + "'").Single();
         Assert.Equal(new[] { Md5(Steps.Pass), Md5(Steps.AnQuan) }, row.Take(2));
         Assert.Equal(new[] { Bonus("UserRegAddMoney"), Bonus("UserRegAddFBD"), "0" }, row.Skip(2));
@@ -67,17 +67,17 @@ public class MemberTests
     [Fact]
     public void SignUpClosedAndMailResent()
     {
-        string id = site.UniqueId("rs"), smtp = Set("UserRegSendMail1Smtp", "127.0.0.254"), open = Set("UserRegCheck", "2");
+        string id = site.UniqueId("rs"), smtp = site.SetSetting("UserRegSendMail1Smtp", "127.0.0.254"), open = site.SetSetting("UserRegCheck", "2");
         var b = new Browser(site);
         try
         {
             b.Get("/User/Registration.aspx");
             Assert.Contains("网站暂停注册", b.Text);
             Assert.DoesNotContain("Button1", b.Html);
-            Set("UserRegCheck", open);
+            site.SetSetting("UserRegCheck", open);
             Assert.Contains("验证邮件发送失败", b.SignUp(id));
         }
-        finally { Set("UserRegCheck", open); Set("UserRegSendMail1Smtp", smtp); }
+        finally { site.SetSetting("UserRegCheck", open); site.SetSetting("UserRegSendMail1Smtp", smtp); }
         b.Post("$RepeatSendLink");
         Assert.Contains("验证邮件已发送", b.Html);
         Assert.Contains("u=" + id + "&code=", Link(id + "@test.local", "mailcheck"));
@@ -94,7 +94,7 @@ public class MemberTests
         Assert.Contains("验证失败", b.Text);
         b.Get(link);
         Assert.Contains("邮箱验证成功", b.Text);
-        var admin = Admin();
+        var admin = site.Admin();
         Assert.Equal("1", admin.Scalar("select EmailCheck from xx_user where loginid='" + id + "'"));
         Assert.Equal("0", admin.Scalar("select count(*) from xx_usermailcheck where loginid='" + id + "'"));
     }
@@ -102,7 +102,7 @@ public class MemberTests
     [Fact]
     public void MailCheckAtLoginRefusesUnverified()
     {
-        string id = site.UniqueId("lm"), old = Set("UserLoginMailCheck", "1");
+        string id = site.UniqueId("lm"), old = site.SetSetting("UserLoginMailCheck", "1");
         var b = new Browser(site);
         try
         {
@@ -118,7 +118,7 @@ public class MemberTests
             b.Login(id);
             Assert.EndsWith("/User/", b.Url);
         }
-        finally { Set("UserLoginMailCheck", old); }
+        finally { site.SetSetting("UserLoginMailCheck", old); }
     }
 
     [Fact]
@@ -127,7 +127,7 @@ public class MemberTests
         string id = site.UniqueId("mh");
         var b = new Browser(site);
         b.SignUp(id);
-        Admin().Sql("insert into xx_helpinfo (Title, HelpKindID, Detail, Up, Img, New, Hot, Hits, InDate, EditDate) values ('公告" + id
+        site.Admin().Sql("insert into xx_helpinfo (Title, HelpKindID, Detail, Up, Img, New, Hot, Hits, InDate, EditDate) values ('公告" + id
             + "', 1, 'x', 0, 0, 0, 0, 0, '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', '2020-01-01')");
         b.Login(id);
         Assert.EndsWith("/User/", b.Url);
@@ -135,7 +135,7 @@ public class MemberTests
         Assert.Matches("余额：\\s*" + Bonus("UserRegAddMoney") + "\\s*元", b.Text);
         Assert.Contains("新用户注册", b.Text);
         Assert.Contains("公告" + id, b.Text);
-        Assert.Contains(Setting("UserIndexLink1Name"), b.Text);
+        Assert.Contains(site.Setting("UserIndexLink1Name"), b.Text);
         Assert.Contains("暂无未完成的已发任务", b.Text);
     }
 
@@ -143,9 +143,7 @@ public class MemberTests
     public void ProfileSavedWithRegion()
     {
         string id = site.UniqueId("mi");
-        var b = new Browser(site);
-        b.SignUp(id);
-        b.Login(id);
+        var b = site.Member(id);
         b.Get("/User/MyInfo.aspx");
         b.Post("EditBtn", "NameText", "改名", "AnQuanText", "wrong00", "CodeText", b.Captcha());
         Assert.Contains("安全码输入错误", b.Html);
@@ -158,7 +156,7 @@ public class MemberTests
         Assert.Contains("资料修改成功", b.Html);
         Assert.Contains("浙江省 - 杭州市 - 西湖区", b.Text);
         Assert.Equal(new[] { "改名", "女士", "tou03", "330106", "文三路1号" },
-            Admin().Sql("select Name, XinBie, MyTouXian, City3Code, MyAddr from xx_user where loginid='" + id + "'").Single());
+            site.Admin().Sql("select Name, XinBie, MyTouXian, City3Code, MyAddr from xx_user where loginid='" + id + "'").Single());
     }
 
     [Fact]
@@ -183,7 +181,7 @@ public class MemberTests
         Assert.Contains("两次安全交易码输入不符", b.Text);
         b.Post("EditJiaoYiBtn", "OldJiaoYiText", Steps.AnQuan, "NewJiaoYi1Text", "abcdef", "NewJiaoYi2Text", "abcdef");
         Assert.Contains("安全交易码修改成功", b.Text);
-        Assert.Equal(Md5("abcdef"), Admin().Scalar("select AnQuanPass from xx_user where loginid='" + id + "'"));
+        Assert.Equal(Md5("abcdef"), site.Admin().Scalar("select AnQuanPass from xx_user where loginid='" + id + "'"));
     }
 
     [Fact]
@@ -201,7 +199,7 @@ public class MemberTests
         b.Get(link);
         b.Post("AnQuanMaBtn", "AnQuanMaText1", "112233", "AnQuanMaText2", "112233");
         Assert.Contains("安全码修改成功", b.Text);
-        var admin = Admin();
+        var admin = site.Admin();
         Assert.Equal(Md5("112233"), admin.Scalar("select AnQuanPass from xx_user where loginid='" + id + "'"));
         Assert.Equal("0", admin.Scalar("select count(*) from xx_useranquanmacheck where loginid='" + id + "'"));
     }
@@ -215,16 +213,14 @@ public class MemberTests
         Assert.Contains("答案至少两个字符组成", b.Text);
         b.Post("EditDaAnBtn", "WenTiList", "我的宠物名字是？", "DaAnText", "小白", "AnQuanText", Steps.AnQuan);
         Assert.Contains("密码保护修改成功", b.Text);
-        Assert.Equal(new[] { "我的宠物名字是？", "小白" }, Admin().Sql("select WenTi, DaAn from xx_user where loginid='" + id + "'").Single());
+        Assert.Equal(new[] { "我的宠物名字是？", "小白" }, site.Admin().Sql("select WenTi, DaAn from xx_user where loginid='" + id + "'").Single());
     }
 
     [Fact]
     public void YanZhenResendsMail()
     {
         string id = site.UniqueId("yz"), email = id + "@test.local";
-        var b = new Browser(site);
-        b.SignUp(id);
-        b.Login(id);
+        var b = site.Member(id);
         b.Get("/User/YanZhen.aspx");
         Assert.Contains("value=\"" + email + "\"", b.Html);
         int mails = Mails(email);
@@ -240,18 +236,9 @@ public class MemberTests
     Browser MyPass(out string id)
     {
         id = site.UniqueId("mp");
-        var b = new Browser(site);
-        b.SignUp(id);
-        b.Login(id);
+        var b = site.Member(id);
         b.Get("/User/MyPass.aspx");
         return b;
-    }
-
-    Browser Admin()
-    {
-        var admin = new Browser(site);
-        admin.AdminLogin();
-        return admin;
     }
 
     string Link(string email, string mod)
@@ -266,22 +253,10 @@ public class MemberTests
 
     static string Md5(string s) { return Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(s))); }
 
-    string Setting(string name)
-    {
-        return Regex.Match(File.ReadAllText(site.Site + "/App_Data/SystemSet.xml"), "<" + name + ">([^<]*)<").Groups[1].Value;
-    }
-
     // The sign-up bonus as the settings give it, as the pages show it.
     string Bonus(string name)
     {
-        return (Setting("UserRegAddCheck") == "1" ? decimal.Parse(Setting(name)) : 0).ToString("F2");
+        return (site.Setting("UserRegAddCheck") == "1" ? decimal.Parse(site.Setting(name)) : 0).ToString("F2");
     }
 
-    // Sets a setting in the fixture's copy; returns the old value.
-    string Set(string name, string value)
-    {
-        string path = site.Site + "/App_Data/SystemSet.xml", old = Setting(name);
-        File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), "<" + name + ">[^<]*<", "<" + name + ">" + value + "<"));
-        return old;
-    }
 }

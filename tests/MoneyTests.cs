@@ -11,13 +11,8 @@ public class MoneyTests
     Browser Member(string prefix, out string id)
     {
         id = site.UniqueId(prefix);
-        var b = new Browser(site);
-        b.SignUp(id);
-        b.Login(id);
-        return b;
+        return site.Member(id);
     }
-
-    Browser Admin() { var b = new Browser(site); b.AdminLogin(); return b; }
 
     [Fact]
     public void SmsBoldUntilReadInOutboxUnknownRefused()
@@ -73,7 +68,7 @@ public class MoneyTests
         var b = Member("ca", out a);
         b.Get("/User/ChongZhi.aspx");
         Assert.Contains("转账流水号已提交", b.Post("AddAliPayBtn", "AliPayNumText", no));
-        var row = Admin().Sql("select ChongCode, ChongState, LoginID from xx_UserChong where FlowingWater='" + no + "'")[0];
+        var row = site.Admin().Sql("select ChongCode, ChongState, LoginID from xx_UserChong where FlowingWater='" + no + "'")[0];
         Assert.Matches("^61\\d{3}$", row[0]);
         Assert.Equal(new[] { "0", a }, new[] { row[1], row[2] });
         Assert.Contains("无需重复提交", b.Post("AddTaoBaoBtn", "TaoBaoOrderNumText", no));
@@ -84,7 +79,7 @@ public class MoneyTests
     {
         string a;
         var b = Member("xa", out a);
-        Admin().Sql("update xx_User set Money=100 where LoginID='" + a + "'");
+        site.Admin().Sql("update xx_User set Money=100 where LoginID='" + a + "'");
         b.Get("/User/TiXian.aspx");
         Func<string, string, string> ti = (money, code) => b.Post("TiBtn", "ZanHaoText", "pay@test.local", "ZanHaoNameText", "张三", "TiMoneyText", money, "AnQuanPassText", code);
         Assert.Contains("超出账户余额", ti("150", Steps.AnQuan));
@@ -99,7 +94,7 @@ public class MoneyTests
     public void VipRefusedBoughtRenewed()
     {
         string a;
-        var b = Member("va", out a); var admin = Admin();
+        var b = Member("va", out a); var admin = site.Admin();
         string where = " where LoginID='" + a + "'";
         admin.Sql("update xx_User set Money=0" + where);
         b.Get("/User/VIP.aspx");

@@ -27,9 +27,10 @@ public class SiteFixture : IDisposable
         Copy(Path.Combine(Root, "web"), Site);
         int port = FreePort(), sql = FreePort(), fcgi = FreePort();
         string smtp = "127.0.0." + (2 + Environment.ProcessId % 200);
-        Edit("web.config", "127.0.0.1,1433", "127.0.0.1," + sql);
-        Edit("App_Data/SystemSet.xml", "<UserRegSendMail1Smtp>[^<]*<", "<UserRegSendMail1Smtp>" + smtp + "<");
-        Edit("App_Data/SystemSet.xml", "<WebHttp>[^<]*<", "<WebHttp>http://127.0.0.1:" + port + "/<");
+        string config = Path.Combine(Site, "web.config");
+        File.WriteAllText(config, File.ReadAllText(config).Replace("127.0.0.1,1433", "127.0.0.1," + sql));
+        SetSetting("UserRegSendMail1Smtp", smtp);
+        SetSetting("WebHttp", "http://127.0.0.1:" + port + "/");
         // The test copy's own page for answering the captcha; the product holds no such page.
         File.WriteAllText(Path.Combine(Site, "Peek.aspx"), "<%@ Page Language=\"C#\" %><%= Session[\"ValiCode\"] %>");
         BaseUrl = "http://127.0.0.1:" + port;
@@ -70,10 +71,19 @@ public class SiteFixture : IDisposable
     public string UniqueId(string prefix) { return prefix + DateTime.Now.ToString("HHmmss") + Interlocked(); }
     static int Interlocked() { return System.Threading.Interlocked.Increment(ref counter); }
 
-    void Edit(string file, string pattern, string replacement)
+    string SettingsFile { get { return Path.Combine(Site, "App_Data", "SystemSet.xml"); } }
+
+    public string Setting(string name)
     {
-        string path = Path.Combine(Site, file);
-        File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), pattern, replacement));
+        return Regex.Match(File.ReadAllText(SettingsFile), "<" + name + ">([^<]*)<").Groups[1].Value;
+    }
+
+    // Sets a setting in the copy's SystemSet.xml; returns the old value.
+    public string SetSetting(string name, string value)
+    {
+        string old = Setting(name);
+        File.WriteAllText(SettingsFile, Regex.Replace(File.ReadAllText(SettingsFile), "<" + name + ">[^<]*<", "<" + name + ">" + value + "<"));
+        return old;
     }
 
     static void Copy(string from, string to)

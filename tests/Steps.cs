@@ -31,6 +31,23 @@ public static class Steps
         return b.Post("LoginBtn", "AdminNameText", name, "AdminPassText", pass);
     }
 
+    // A browser signed in as the admin.
+    public static Browser Admin(this SiteFixture site)
+    {
+        var b = new Browser(site);
+        b.AdminLogin();
+        return b;
+    }
+
+    // A browser of a new member, signed up and signed in.
+    public static Browser Member(this SiteFixture site, string id)
+    {
+        var b = new Browser(site);
+        b.SignUp(id);
+        b.Login(id);
+        return b;
+    }
+
     // Runs SQL on the admin's SQL page (the browser must be signed in as admin); returns the grid's rows.
     public static List<string[]> Sql(this Browser admin, string sql)
     {

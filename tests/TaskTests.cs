@@ -13,14 +13,6 @@ public class TaskTests
 
     static int lastCode = (int)(DateTime.Now.Ticks / 10000000 % 100000000);
 
-    Browser Member(string id)
-    {
-        var b = new Browser(site);
-        b.SignUp(id);
-        b.Login(id);
-        return b;
-    }
-
     // Inserts a task as no page does yet; returns its code.
     static int Task(Browser admin, string pub, string jie, int state, string faBu = "getdate()", string shouHuo = "null")
     {
@@ -52,8 +44,7 @@ public class TaskTests
     public void PublisherAndAcceptorStepATaskThrough()
     {
         string pid = site.UniqueId("rwp"), aid = site.UniqueId("rwa");
-        Browser pub = Member(pid), jie = Member(aid), admin = new Browser(site);
-        admin.AdminLogin();
+        Browser pub = site.Member(pid), jie = site.Member(aid), admin = site.Admin();
 
         int cancel = Task(admin, pid, null, 0);
         Assert.Equal("", Buttons(jie, cancel));
@@ -86,7 +77,7 @@ public class TaskTests
     [Fact]
     public void MemberBindsShopOwnerName()
     {
-        Browser m1 = Member(site.UniqueId("sh")), m2 = Member(site.UniqueId("sh"));
+        Browser m1 = site.Member(site.UniqueId("sh")), m2 = site.Member(site.UniqueId("sh"));
         string name = site.UniqueId("shop");
         m1.Get("/Platform/TaoBaoShopHao.aspx");
         Assert.Contains("还未绑定店铺掌柜号", m1.Text);
@@ -108,9 +99,8 @@ public class TaskTests
     public void NewSessionProcessesOverdueTasksOnlyWhenRenWuAutoIs1()
     {
         string pid = site.UniqueId("rwp"), aid = site.UniqueId("rwa");
-        Member(pid); Member(aid);
-        var admin = new Browser(site);
-        admin.AdminLogin();
+        site.Member(pid); site.Member(aid);
+        var admin = site.Admin();
         int waiting = Task(admin, pid, null, 0, "'2020-01-01 10:00:00'");
         int received = Task(admin, pid, aid, 4, "'2020-01-01 10:00:00'", "'2020-01-02 10:00:00'");
         decimal[] p = Wallet(admin, pid), a = Wallet(admin, aid);
@@ -119,13 +109,9 @@ public class TaskTests
         new Browser(site).Get("/User/Login.aspx");  // RenWuAuto 2 (the default): left as they are
         Assert.Equal("1 0 1 4", string.Join(" ", admin.Sql(sql).SelectMany(r => r)));
 
-        string file = Path.Combine(site.Site, "App_Data", "SystemSet.xml"), xml = File.ReadAllText(file);
-        try
-        {
-            File.WriteAllText(file, xml.Replace("<RenWuAuto>2</RenWuAuto>", "<RenWuAuto>1</RenWuAuto>"));
-            new Browser(site).Get("/User/Login.aspx");
-        }
-        finally { File.WriteAllText(file, xml); }
+        string old = site.SetSetting("RenWuAuto", "1");
+        try { new Browser(site).Get("/User/Login.aspx"); }
+        finally { site.SetSetting("RenWuAuto", old); }
         Assert.Equal("0 0 1 5", string.Join(" ", admin.Sql(sql).SelectMany(r => r)));
         Assert.Equal(new[] { p[0] + 10.5m, p[1] + 2, p[2] - 20 }, Wallet(admin, pid));
         Assert.Equal(new[] { a[0] + 10.5m, a[1] + 2, a[2] + 20 }, Wallet(admin, aid));

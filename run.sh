@@ -18,6 +18,7 @@ dotnet "$here/stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll" "$SQL_PORT" "$DAT
 MONO_IOMAP=all fastcgi-mono-server4 --applications=/:"$SITE"/ --socket=tcp:127.0.0.1:"$FCGI_PORT" &
 cat > "$DATA/nginx/nginx.conf" <<CONF
 daemon off;
+user $(id -un) $(id -gn);
 worker_processes 1;
 pid $DATA/nginx/nginx.pid;
 error_log $DATA/nginx/error.log;

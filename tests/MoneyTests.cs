@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Xunit;
 
 // J12-J18: messages, blacklist, referral, top-up, withdrawal, VIP and trading pages of a member.
@@ -107,6 +108,22 @@ public class MoneyTests
         Assert.Contains("成功续费", b.Post("$GoVIPLink"));
         Assert.Equal(40m, decimal.Parse(admin.Scalar("select Money from xx_User" + where)));
         Assert.Contains(DateTime.Now.AddYears(2).ToString("yyyy-MM-dd"), admin.Scalar("select LogInfo from xx_Log" + where + " and LogInfo like '续费%'"));
+    }
+
+    [Fact]
+    public void VipExpiredBoughtAgainRenewsLatestRow()
+    {
+        string a;
+        var b = Member("vx", out a); var admin = site.Admin();
+        string where = " where LoginID='" + a + "'";
+        admin.Sql("insert into xx_UserVIP (LoginID, StateDate, EndDate) values ('" + a + "', '2020-01-01', '2021-01-01'); select 1");
+        admin.Sql("update xx_User set Money=160" + where);
+        b.Get("/User/VIP.aspx");
+        Assert.Contains("成功购买VIP", b.Post("BuyVIPBtn"));
+        Assert.Contains("成功续费", b.Post("$GoVIPLink"));
+        Assert.Equal(0m, decimal.Parse(admin.Scalar("select Money from xx_User" + where)));
+        Assert.Equal(DateTime.Now.AddYears(2).Date, DateTime.Parse(admin.Scalar("select max(EndDate) from xx_UserVIP" + where), CultureInfo.InvariantCulture).Date);
+        Assert.Equal("2", admin.Scalar("select count(*) from xx_Log" + where + " and LogKind='VIP'"));
     }
 
     [Fact]

@@ -117,7 +117,7 @@ public class User_VIP : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
 
             using (DBClassesDataContext myDB = new DBClassesDataContext())
             {
-                xx_UserVIP tempvip = myDB.xx_UserVIP.Single(p => p.LoginID == myloginid);
+                xx_UserVIP tempvip = myDB.xx_UserVIP.Where(p => p.LoginID == myloginid).OrderByDescending(p => p.EndDate).First();
                 tempvip.EndDate = newenddate;
                 myDB.SubmitChanges();
             }

@@ -96,6 +96,7 @@ public class AdminMemberTests
         Assert.DoesNotContain(">" + vip + "<", admin.Html);
         Assert.Contains(">" + plain + "<", admin.Html);
         Assert.Equal("0", admin.Scalar("select count(*) from xx_user where loginid='" + vip + "'"));
+        Assert.Equal("0", admin.Scalar("select count(*) from xx_uservip where loginid='" + vip + "'"));
     }
 
     [Fact]

@@ -189,7 +189,11 @@ public class Admin_xx_userjiqi : System.Web.UI.Page
             {
                 int UserID = (int)this.GridView1.DataKeys[row.RowIndex].Value;
                 if (((CheckBox)row.FindControl("DelCheck")).Checked)
-                    db.xx_User.DeleteOnSubmit(db.xx_User.Single(p => p.UserID == UserID));
+                {
+                    xx_User robot = db.xx_User.Single(p => p.UserID == UserID);
+                    db.xx_UserVIP.DeleteAllOnSubmit(db.xx_UserVIP.Where(p => p.LoginID == robot.LoginID));
+                    db.xx_User.DeleteOnSubmit(robot);
+                }
             }
             db.SubmitChanges();
         }

@@ -133,6 +133,7 @@ public class HelpTests
         string footer = XDocument.Load(site.Site + "/App_Data/Footer.xml").Descendants("Footer").First().Value;
         var page = new Browser(site);
         Assert.Contains("href='/Help/" + list + "'>" + name + "</a>", page.Get("/Help/Default.html"));
+        Assert.DoesNotContain("<$", page.Html);
         Assert.Contains(footer, page.Html);
         Assert.Contains("<title>", page.Get("/Help/" + list));
         Assert.Contains("href='/Help/" + view + "'>" + title + "</a>", page.Html);

@@ -294,7 +294,9 @@ VALUES (N'admin', N'7FEF6171469E80D32C0559F88B377245', '2010-01-01 00:00:00', '2
 GO
 
 INSERT INTO [dbo].[xx_HelpKind] ([KindName], [OrderBy], [EditDate])
-VALUES (N'网站公告', 1, '2010-01-01 00:00:00')
+VALUES (N'网站公告', 1, '2010-01-01 00:00:00'),
+(N'新手帮助', 2, '2010-01-01 00:00:00'),
+(N'常见问题', 3, '2010-01-01 00:00:00')
 GO
 
 INSERT INTO [dbo].[xx_city] ([code], [name], [step], [pcode]) VALUES

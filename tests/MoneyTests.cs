@@ -97,31 +97,19 @@ public class MoneyTests
         string a;
         var b = Member("va", out a); var admin = site.Admin();
         string where = " where LoginID='" + a + "'";
+        // 一条已过期的 VIP：再买会添第二行，续费加在有效期最晚的那一行上
+        admin.Sql("insert into xx_UserVIP (LoginID, StateDate, EndDate) values ('" + a + "', '2020-01-01', '2021-01-01'); select 1");
         admin.Sql("update xx_User set Money=0" + where);
         b.Get("/User/VIP.aspx");
         Assert.Contains("余额不足", b.Post("BuyVIPBtn"));
         admin.Sql("update xx_User set Money=200" + where);
         Assert.Contains("成功购买VIP", b.Post("BuyVIPBtn"));
         Assert.Equal(120m, decimal.Parse(admin.Scalar("select Money from xx_User" + where)));
-        Assert.Equal("1", admin.Scalar("select count(*) from xx_UserVIP" + where));
+        Assert.Equal("2", admin.Scalar("select count(*) from xx_UserVIP" + where));
         Assert.Contains(DateTime.Now.AddYears(1).ToString("yyyy-MM-dd"), admin.Scalar("select LogInfo from xx_Log" + where + " and LogKind='VIP'"));
         Assert.Contains("成功续费", b.Post("$GoVIPLink"));
         Assert.Equal(40m, decimal.Parse(admin.Scalar("select Money from xx_User" + where)));
         Assert.Contains(DateTime.Now.AddYears(2).ToString("yyyy-MM-dd"), admin.Scalar("select LogInfo from xx_Log" + where + " and LogInfo like '续费%'"));
-    }
-
-    [Fact]
-    public void VipExpiredBoughtAgainRenewsLatestRow()
-    {
-        string a;
-        var b = Member("vx", out a); var admin = site.Admin();
-        string where = " where LoginID='" + a + "'";
-        admin.Sql("insert into xx_UserVIP (LoginID, StateDate, EndDate) values ('" + a + "', '2020-01-01', '2021-01-01'); select 1");
-        admin.Sql("update xx_User set Money=160" + where);
-        b.Get("/User/VIP.aspx");
-        Assert.Contains("成功购买VIP", b.Post("BuyVIPBtn"));
-        Assert.Contains("成功续费", b.Post("$GoVIPLink"));
-        Assert.Equal(0m, decimal.Parse(admin.Scalar("select Money from xx_User" + where)));
         Assert.Equal(DateTime.Now.AddYears(2).Date, DateTime.Parse(admin.Scalar("select max(EndDate) from xx_UserVIP" + where), CultureInfo.InvariantCulture).Date);
         Assert.Equal("2", admin.Scalar("select count(*) from xx_Log" + where + " and LogKind='VIP'"));
     }

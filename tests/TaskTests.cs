@@ -51,6 +51,12 @@ public class TaskTests
         Assert.Equal("1", Buttons(pub, cancel));
         Assert.Contains("http://item.taobao.com/1", pub.Text);
         var before = Wallet(admin, pid);
+        admin.Sql("update xx_RenWuList set RenWuState=1 where RenWuCode=" + cancel);  // 已被接手：旧页面上的取消不生效
+        pub.Post("Step1Btn");
+        Assert.Equal(before, Wallet(admin, pid));
+        Assert.Equal("1", admin.Scalar("select Visible from xx_RenWuList where RenWuCode=" + cancel));
+        admin.Sql("update xx_RenWuList set RenWuState=0 where RenWuCode=" + cancel);
+        Assert.Equal("1", Buttons(pub, cancel));
         pub.Post("Step1Btn");
         Assert.Contains("任务取消成功", pub.Text);
         Assert.Equal(new[] { before[0] + 10.5m, before[1] + 2, before[2] - 20 }, Wallet(admin, pid));
@@ -59,15 +65,20 @@ public class TaskTests
         Assert.Contains("任务已取消", pub.Text);
 
         int code = Task(admin, pid, aid, 1);
+        string finish = null;
         foreach (var step in new[] { "2", "3", "4", "5" })
         {
             Browser doer = step == "3" || step == "5" ? pub : jie, other = doer == pub ? jie : pub;
             Assert.Equal("", Buttons(other, code));
             Assert.Equal(step, Buttons(doer, code));
+            finish = doer.Html;
             doer.Post("Step" + step + "Btn");
             Assert.Equal(step, admin.Scalar("select RenWuState from xx_RenWuList where RenWuCode=" + code));
             if (step == "4") before = Wallet(admin, aid);
         }
+        pub.Html = finish;
+        pub.Post("Step5Btn");  // 刷新重发完结：只付一次
+        Assert.Contains("任务已完结", pub.Text);
         Assert.Equal(new[] { before[0] + 10.5m, before[1] + 2, before[2] + 20 }, Wallet(admin, aid));
         Assert.Equal("任务完结[" + code + "]获取保证金发布点积分", Log(admin, aid, code));
         Assert.Equal("", Buttons(pub, code) + Buttons(jie, code));

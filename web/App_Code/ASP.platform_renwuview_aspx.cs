@@ -363,7 +363,7 @@ public class Platform_RenWuView : System.Web.UI.Page {
     
     protected void Page_Load(object sender, EventArgs e) {
         if (!this.Page.IsPostBack) {
-            string renWuCode = Request["rwc"].ToString();
+            string renWuCode = Request["rwc"] ?? "";
             renWuCode = GlobalDB.CleanString.InputText(renWuCode, renWuCode.Length);
             BindData(renWuCode);
         }
@@ -603,6 +603,7 @@ public class Platform_RenWuView : System.Web.UI.Page {
         int renwucode = Convert.ToInt32(RenWuCodeLabel.Text.ToString());
         using (DBClassesDataContext db = new DBClassesDataContext()) {
             xx_RenWuList renWu = db.xx_RenWuList.Single(p => p.RenWuCode == renwucode);
+            if (renWu.Visible != 1 || renWu.RenWuState != 0) { BindData(renwucode.ToString()); return; }
             renWu.Visible = 0;
             db.SubmitChanges();
         }
@@ -624,6 +625,7 @@ public class Platform_RenWuView : System.Web.UI.Page {
         int renwucode = Convert.ToInt32(RenWuCodeLabel.Text.ToString());
         using (DBClassesDataContext db = new DBClassesDataContext()) {
             xx_RenWuList renWu = db.xx_RenWuList.Single(p => p.RenWuCode == renwucode);
+            if (renWu.Visible != 1 || renWu.RenWuState != 1) { BindData(renwucode.ToString()); return; }
             renWu.BuyDate = DateTime.Now;
             renWu.RenWuState = 2;
             db.SubmitChanges();
@@ -636,6 +638,7 @@ public class Platform_RenWuView : System.Web.UI.Page {
         int renwucode = Convert.ToInt32(RenWuCodeLabel.Text.ToString());
         using (DBClassesDataContext db = new DBClassesDataContext()) {
             xx_RenWuList renWu = db.xx_RenWuList.Single(p => p.RenWuCode == renwucode);
+            if (renWu.Visible != 1 || renWu.RenWuState != 2) { BindData(renwucode.ToString()); return; }
             renWu.FaHuoDate = DateTime.Now;
             renWu.RenWuState = 3;
             db.SubmitChanges();
@@ -648,6 +651,7 @@ public class Platform_RenWuView : System.Web.UI.Page {
         int renwucode = Convert.ToInt32(RenWuCodeLabel.Text.ToString());
         using (DBClassesDataContext db = new DBClassesDataContext()) {
             xx_RenWuList renWu = db.xx_RenWuList.Single(p => p.RenWuCode == renwucode);
+            if (renWu.Visible != 1 || renWu.RenWuState != 3) { BindData(renwucode.ToString()); return; }
             renWu.ShouHuoDate = DateTime.Now;
             renWu.RenWuState = 4;
             db.SubmitChanges();
@@ -660,6 +664,7 @@ public class Platform_RenWuView : System.Web.UI.Page {
         int renwucode = Convert.ToInt32(RenWuCodeLabel.Text.ToString());
         using (DBClassesDataContext db = new DBClassesDataContext()) {
             xx_RenWuList renWu = db.xx_RenWuList.Single(p => p.RenWuCode == renwucode);
+            if (renWu.Visible != 1 || renWu.RenWuState != 4) { BindData(renwucode.ToString()); return; }
             renWu.EndDate = DateTime.Now;
             renWu.RenWuState = 5;
             db.SubmitChanges();

@@ -17,6 +17,11 @@ public class FrameTests
         var guest = new Browser(site);
         guest.Get("/User/MyPass.aspx");
         Assert.EndsWith("/User/Login.aspx", guest.Url);
+        string code = guest.Captcha();
+        guest.Post("LoginBtn", "LoginIDText", id, "PassText", "wrong00", "CodeText", code);
+        Assert.Contains("alert('用户名或密码错误！')", guest.Html);
+        guest.Post("LoginBtn", "LoginIDText", id, "PassText", Steps.Pass, "CodeText", code);  // 验证码只用一次
+        Assert.Contains("alert('随机码错误或者已过期！')", guest.Html);
         guest.Post("LoginBtn", "LoginIDText", id, "PassText", Steps.Pass, "CodeText", guest.Captcha());
         Assert.EndsWith("/User/MyPass.aspx", guest.Url);
     }

@@ -59,7 +59,9 @@ public class MemberTests
         Assert.Contains("随机码错误或者已过期", b.Html);
         Assert.Contains("两次密码输入不一致", b.SignUp(id, pass2: "999999"));
         Assert.Contains("账号不符合规范", b.SignUp("ab12"));
-        Assert.Contains("注册成功", b.SignUp(id));
+        string code = b.Captcha();
+        Assert.Contains("注册成功", b.SignUp(id, code: code));
+        Assert.Contains("随机码错误或者已过期", b.SignUp(other, code: code));  // 验证码只用一次
         Assert.Contains("账号已被使用", b.SignUp(id, email: other + "@test.local"));
         Assert.Contains("邮件地址已经存在", b.SignUp(other, email: id + "@test.local"));
     }
@@ -145,8 +147,11 @@ public class MemberTests
         string id = site.UniqueId("mi");
         var b = site.Member(id);
         b.Get("/User/MyInfo.aspx");
-        b.Post("EditBtn", "NameText", "改名", "AnQuanText", "wrong00", "CodeText", b.Captcha());
+        string code = b.Captcha();
+        b.Post("EditBtn", "NameText", "改名", "AnQuanText", "wrong00", "CodeText", code);
         Assert.Contains("安全码输入错误", b.Html);
+        b.Post("EditBtn", "NameText", "改名", "AnQuanText", Steps.AnQuan, "CodeText", code);  // 验证码只用一次
+        Assert.Contains("随机码错误或者已过期", b.Html);
         b.Get("/User/MyInfo.aspx");
         Assert.Contains("value=\"测试" + id + "\"", b.Html);
         b.Post("$City1DownList", "City1DownList", "330000");

@@ -10,12 +10,12 @@ public static class Steps
     public const string Pass = "123456", AnQuan = "654321";
 
     // Signs up a new member through the registration page; returns the page's text.
-    public static string SignUp(this Browser b, string id, string referrer = "", string pass2 = Pass, string email = null)
+    public static string SignUp(this Browser b, string id, string referrer = "", string pass2 = Pass, string email = null, string code = null)
     {
         b.Get("/User/Registration.aspx");
         return b.Post("Button1", "LoginIDText", id, "Pass1Text", Pass, "Pass2Text", pass2, "AnQuanText", AnQuan,
             "NameText", "测试" + id, "XinBieList", "男士", "QQText", "12345678", "EmailText", email ?? id + "@test.local",
-            "MobileText", "13800138000", "TuiJianText", referrer, "CodeText", b.Captcha());
+            "MobileText", "13800138000", "TuiJianText", referrer, "CodeText", code ?? b.Captcha());
     }
 
     // Signs in through the member login page.

@@ -536,6 +536,7 @@ public class User_Registration : System.Web.UI.Page, System.Web.SessionState.IRe
         string mycode = GlobalDB.CleanString.InputText(CodeText.Text, CodeText.Text.Length);
         if (Session["ValiCode"] != null && mycode == Session["ValiCode"].ToString())
         {
+            Session.Remove("ValiCode"); // 验证码用过即作废
             //判断密码
             string mypass1 = GlobalDB.CleanString.InputText(Pass1Text.Text, Pass1Text.Text.Length);
             string mypass2 = GlobalDB.CleanString.InputText(Pass2Text.Text, Pass2Text.Text.Length);

@@ -22,6 +22,7 @@ public partial class User_Login : System.Web.UI.Page
         string CodeStr = GlobalDB.CleanString.InputText(CodeText.Text, CodeText.Text.Length);
         if (Session["ValiCode"] != null && CodeStr == Session["ValiCode"].ToString())
         {
+            Session.Remove("ValiCode"); // 验证码用过即作废
             string LoginID = GlobalDB.CleanString.InputText(LoginIDText.Text, LoginIDText.Text.Length);
             string Pass = GlobalDB.CleanString.InputText(PassText.Text, PassText.Text.Length);
             int CheckResult = GlobalDB.tb.CheckUserLogin(LoginID, Pass);

@@ -38,6 +38,7 @@ public partial class User_MyInfo : System.Web.UI.Page
         // exact, case-sensitive string comparison.
         if(Session["ValiCode"] != null && code==Session["ValiCode"].ToString())
         {
+            Session.Remove("ValiCode"); // 验证码用过即作废
             string mycode = GlobalDB.CleanString.InputText(AnQuanText.Text, AnQuanText.Text.Length);
             if (GlobalDB.tb.CheckUserAnQuanMa(Session["LoginID"].ToString(), mycode) == 1)
             {

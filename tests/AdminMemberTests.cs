@@ -115,9 +115,14 @@ public class AdminMemberTests
         admin.Get("/Admin/xx_userchong.aspx");
         string credit = RowId(admin, id + "a", "cid"), close = RowId(admin, id + "b", "cid");
         admin.Get("/Admin/xx_userchongdetail.aspx?cid=" + credit);
-        string code = Label(admin, "ChongCodeLabel");
+        string code = Label(admin, "ChongCodeLabel"), page = admin.Html;
         admin.Post("OkBtn", "AddMoneyText", "100", "AdminInfoText", "ok");
         Assert.EndsWith("/Admin/xx_userchong.aspx", admin.Url);
+        foreach (var again in new[] { "OkBtn", "CloseBtn" })  // 旧页面重发：已入账的申请不再入账或关闭
+        {
+            admin.Html = page;
+            admin.Post(again, "AddMoneyText", "100", "AdminInfoText", "ok");
+        }
         admin.Get("/Admin/xx_userchongdetail.aspx?cid=" + credit);
         Assert.Contains("已转账处理！", admin.Text);
         Assert.DoesNotContain("name=\"OkBtn\"", admin.Html);
@@ -150,8 +155,14 @@ public class AdminMemberTests
         string code = Label(admin, "TiXianCodeLabel");
         admin.Post("OkBtn", "AdminTiXianMoneyText", "500");
         Assert.Contains("alert('用户余额不足无法提现！')", admin.Html);
+        string page = admin.Html;
         admin.Post("OkBtn", "AdminTiXianMoneyText", "30");
         Assert.EndsWith("/Admin/xx_usertixian.aspx", admin.Url);
+        foreach (var again in new[] { "OkBtn", "CloseBtn" })  // 旧页面重发：已付的申请不再扣款或关闭
+        {
+            admin.Html = page;
+            admin.Post(again, "AdminTiXianMoneyText", "30");
+        }
         admin.Get("/Admin/xx_usertixiandetail.aspx?tid=" + close);
         admin.Post("CloseBtn");
 

@@ -82,6 +82,10 @@ public partial class Admin_xx_userchongdetail : System.Web.UI.Page
         {
             int chongid = Convert.ToInt32(ChongIDLabel.Text.ToString());
             xx_UserChong mychong = mydate.xx_UserChong.Single(O => O.ChongID == chongid);
+            if (mychong.ChongState != 0)
+            {
+                Response.Redirect("xx_userchong.aspx"); // 已处理的申请不再处理
+            }
             mychong.AddMoney = addmoney;
             mychong.AdminInfo = admininfo;
             mychong.ChongState = 1;
@@ -103,6 +107,10 @@ public partial class Admin_xx_userchongdetail : System.Web.UI.Page
         {
             int chongid = Convert.ToInt32(ChongIDLabel.Text.ToString());
             xx_UserChong mychong = mydate.xx_UserChong.Single(O => O.ChongID == chongid);
+            if (mychong.ChongState != 0)
+            {
+                Response.Redirect("xx_userchong.aspx"); // 已处理的申请不再处理
+            }
             mychong.AdminInfo = admininfo;
             mychong.ChongState = 2;
             mychong.AdminDate = DateTime.Now;

@@ -143,6 +143,10 @@ public class Admin_xx_usertixiandetail : System.Web.UI.Page
                 int TiXianID = Convert.ToInt32(this.TiXianIDLabel.Text.ToString());
                 // Single throws if the request row no longer exists.
                 xx_UserTiXian updateInfo = db.xx_UserTiXian.Single(p => p.TiXianID == TiXianID);
+                if (updateInfo.TiXianState != 0)
+                {
+                    Response.Redirect("xx_usertixian.aspx"); // 已处理的申请不再处理
+                }
                 updateInfo.AdminTiXianMoney = AdminTiXianMoney;
                 updateInfo.AdminTiXianInfo = AdminTiXianInfo;
                 // State 1 marks the request as paid, so the next load of this page shows it
@@ -175,6 +179,10 @@ public class Admin_xx_usertixiandetail : System.Web.UI.Page
         {
             int TiXianID = Convert.ToInt32(this.TiXianIDLabel.Text.ToString());
             xx_UserTiXian updateInfo = db.xx_UserTiXian.Single(p => p.TiXianID == TiXianID);
+            if (updateInfo.TiXianState != 0)
+            {
+                Response.Redirect("xx_usertixian.aspx"); // 已处理的申请不再处理
+            }
             updateInfo.AdminTiXianInfo = AdminTiXianInfo;
             updateInfo.TiXianState = 2;
             updateInfo.AdminDate = DateTime.Now;

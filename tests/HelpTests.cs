@@ -76,10 +76,11 @@ public class HelpTests
         Assert.Contains("alert('请选择帮助类别！')", b.Html);
         string kind = AddKind(b, site.UniqueId("kind")), title = site.UniqueId("img");
         AddHelp(b, kind, title, "AutoImagesCheck", "on", "AutoFormatLinkCheck", "on",
-            "Editor1", "<p><a href=\"http://127.0.0.1/x.html\">链接</a><img src=\"" + img + "\" /></p>");
+            "Editor1", "<p><a href=\"http://127.0.0.1/x.html\">链接</a><img src=\"" + img + "\" /><img src=\"http://127.0.0.1:1/x.aspx\" /></p>");
         server.Stop();
         string detail = b.Scalar("select Detail from xx_HelpInfo where Title='" + title + "'");
-        var saved = Regex.Match(detail, "^<p>链接<img src=\"(/UpFiles/Help/[0-9]+\\.png)\" /></p>$");
+        // 只有图片存到本站，其它文件（如 .aspx）原样留着
+        var saved = Regex.Match(detail, "^<p>链接<img src=\"(/UpFiles/Help/[0-9]+\\.png)\" /><img src=\"http://127.0.0.1:1/x.aspx\" /></p>$");
         Assert.True(saved.Success, detail);
         Assert.Equal(png, File.ReadAllBytes(site.Site + saved.Groups[1].Value));
     }

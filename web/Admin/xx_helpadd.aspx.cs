@@ -35,6 +35,7 @@ public partial class Admin_xx_helpadd : System.Web.UI.Page
                 if (img.ToLower().StartsWith("http://")) //如果是网络图片，下载保存到本地
                 {
                     string ext = "." + img.Substring(img.LastIndexOf(".") + 1); //扩展名,如.xx
+                    if (!Regex.IsMatch(ext, @"^\.(jpg|jpeg|gif|png|bmp)$", RegexOptions.IgnoreCase)) continue; //只保存图片文件
                     string savepath = HttpContext.Current.Server.MapPath("/UpFiles/Help/");
                     string filename = DateTime.Now.ToString("yyyyMMddHHmmssfff") + ext;
                     savepath += filename; //文件物理路径

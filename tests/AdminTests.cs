@@ -63,6 +63,8 @@ public class AdminTests
             b.Get("/Admin/xx_agreement.aspx");
             b.Post("Button1", "Editor1", "<p>协议 " + a + "</p>", "OldText", a, "NewText", z);
             Assert.Contains("协议 " + z, b.Html);
+            b.Post("Button1", "OldText", "", "NewText", a);  // 没填要替换的文字：什么也不换
+            Assert.Contains("协议 " + z, b.Html);
             b.Post("EditDate");
             Assert.Contains("协议保存成功", b.Html);
             Assert.Contains("<p>协议 " + z + "</p>", new Browser(site).Get("/User/Registration.aspx"));

@@ -28,7 +28,7 @@ public partial class Admin_xx_agreement : System.Web.UI.Page
         string oldtext = GlobalDB.CleanString.InputText(OldText.Text, OldText.Text.Length);
         string newtext = GlobalDB.CleanString.InputText(NewText.Text, NewText.Text.Length);
 
-        Editor1.Value = Editor1.Value.Replace(oldtext, newtext);
+        Editor1.Value = oldtext.Length == 0 ? Editor1.Value : Editor1.Value.Replace(oldtext, newtext);
     }
     protected void EditDate_Click(object sender, EventArgs e)
     {
@@ -42,7 +42,7 @@ public partial class Admin_xx_agreement : System.Web.UI.Page
         catch { }
         mytable.Rows[0]["Agreement"] = agreement;
 
-        mytable.WriteXml(Server.MapPath("/App_Data/Agreement.xml"));
+        mytable.WriteXml(Server.MapPath("~/App_Data/Agreement.xml"));
         mytable.Clear();
         ErrorLabel.Text = "协议保存成功！";
     }

@@ -36,7 +36,7 @@ public partial class Admin_xx_footer : System.Web.UI.Page
         { }
         myds.Rows[0]["Footer"] = MyV;
 
-        myds.WriteXml(Server.MapPath("/App_Data/Footer.xml"));
+        myds.WriteXml(Server.MapPath("~/App_Data/Footer.xml"));
         myds.Clear();
 
         ErrorLabel.Text = "底部样式保存成功！";

@@ -1074,7 +1074,7 @@ public partial class Admin_xx_systemset : System.Web.UI.Page
         #region 保存更新
         // WriteXml writes every column and row of the table, replacing the file's content. An
         // exception here ends the handler before the alert is registered.
-        drSet.WriteXml(Server.MapPath("/App_Data/SystemSet.xml"));//执行物理文件的写入
+        drSet.WriteXml(Server.MapPath("~/App_Data/SystemSet.xml"));//执行物理文件的写入
         // Clears only the in-memory rows. The controls still hold the submitted values, so the
         // form keeps showing what was just saved.
         drSet.Clear();

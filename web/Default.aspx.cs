@@ -125,13 +125,15 @@ public partial class _Default : System.Web.UI.Page
         }
 
         //更新用户XX_user表的登陆次数
-        SqlConnection conn = new SqlConnection(GlobalDB.tb.SqlConnString);
-        String sUpdateStr = "update xx_user set LoginNum = LoginNum + 1 where loginid = @LoginID";
-        SqlCommand cmd2 = new SqlCommand(sUpdateStr, conn);
-        cmd2.Parameters.AddWithValue("@LoginID", sLoginID);
-        conn.Open();
-        cmd2.ExecuteNonQuery();
-        conn.Close();
+        using (SqlConnection conn = new SqlConnection(GlobalDB.tb.SqlConnString))
+        {
+            String sUpdateStr = "update xx_user set LoginNum = LoginNum + 1 where loginid = @LoginID";
+            SqlCommand cmd2 = new SqlCommand(sUpdateStr, conn);
+            cmd2.Parameters.AddWithValue("@LoginID", sLoginID);
+            conn.Open();
+            cmd2.ExecuteNonQuery();
+            conn.Close();
+        }
     }
 
     protected void ExitLink_Click(object sender, EventArgs e)

@@ -31,7 +31,7 @@ public partial class Admin_xx_helplist : System.Web.UI.Page
         {
             using (SqlConnection myConn = new SqlConnection(GlobalDB.tb.SqlConnString))
             {
-                string myQuery = "select count(*) from xx_helpinfo";
+                string myQuery = "select count(*) from helpinfo";
                 SqlCommand myComm = new SqlCommand(myQuery, myConn);
                 myConn.Open();
                 // count(*) comes back as a boxed int, so the direct cast works.
@@ -99,10 +99,10 @@ public partial class Admin_xx_helplist : System.Web.UI.Page
             // its current rows.
             Page.ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('请输入查询关键字！');</script>");//服务器端向客户端发一个js函数
         }
-        // These run in both branches, showing again the grid and pager that the generator buttons
-        // hide and clearing their report text.
+        // These run in both branches, showing again the grid that the generator buttons hide and
+        // clearing their report text; the pager shows again only without a search result.
         GridView1.Visible = true;
-        AspNetPager1.Visible = true;
+        AspNetPager1.Visible = SearchText.Length == 0;
         Label1.Text = "";
     }
     protected void WriteHelpDefBtn_Click(object sender, EventArgs e)

@@ -322,7 +322,8 @@ public class User_TiXian : System.Web.UI.Page, System.Web.SessionState.IRequires
             }
             string myzanghao = GlobalDB.CleanString.InputText(ZanHaoText.Text, ZanHaoText.Text.Length);
             string myname = GlobalDB.CleanString.InputText(ZanHaoNameText.Text, ZanHaoNameText.Text.Length);
-            decimal mymoney = System.Convert.ToDecimal(GlobalDB.CleanString.InputText(TiMoneyText.Text, TiMoneyText.Text.Length));
+            decimal mymoney;
+            decimal.TryParse(GlobalDB.CleanString.InputText(TiMoneyText.Text, TiMoneyText.Text.Length), out mymoney); //格式不对时为 0，下面提示金额不正确
             //核对提现金额
             decimal mybalance = GlobalDB.tb.GetUserMoney(myloginid);
             if (mymoney <= 0 || mymoney > mybalance)

@@ -164,6 +164,7 @@ public class Admin_xx_userjiqi : System.Web.UI.Page
                     this.AspNetPager1.RecordCount = (int)Cmd.ExecuteScalar();
                     SqlConn.Close();
                 }
+                this.CountLabel.Text = this.AspNetPager1.RecordCount.ToString();
                 //刷新数据
                 BindData();
                 this.LoginIDText.Text = "";
@@ -198,6 +199,7 @@ public class Admin_xx_userjiqi : System.Web.UI.Page
             db.SubmitChanges();
         }
         this.AspNetPager1.RecordCount = GlobalDB.tb.GetSqlCount("select count(*) as num from xx_user where demo=1");
+        this.CountLabel.Text = this.AspNetPager1.RecordCount.ToString();
         BindData();
     }
 }

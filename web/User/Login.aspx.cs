@@ -95,13 +95,15 @@ public partial class User_Login : System.Web.UI.Page
             SystemDB.SubmitChanges();
         }
 
-        SqlConnection con = new SqlConnection(GlobalDB.tb.SqlConnString);
-        string CheckSql = "update xx_user set LoginNum = LoginNum + 1 where loginid = @LoginID";
-        SqlCommand cmd = new SqlCommand(CheckSql, con);
-        cmd.Parameters.AddWithValue("@LoginID", sLoginID);
-        con.Open();
-        cmd.ExecuteNonQuery();
-        con.Close(); 
+        using (SqlConnection con = new SqlConnection(GlobalDB.tb.SqlConnString))
+        {
+            string CheckSql = "update xx_user set LoginNum = LoginNum + 1 where loginid = @LoginID";
+            SqlCommand cmd = new SqlCommand(CheckSql, con);
+            cmd.Parameters.AddWithValue("@LoginID", sLoginID);
+            con.Open();
+            cmd.ExecuteNonQuery();
+            con.Close(); 
+        }
     }
     protected void SendMailLink_Click(object sender, EventArgs e)
     {

@@ -104,12 +104,15 @@ public partial class User_MyBlackList : System.Web.UI.Page
     {
         string BlackID = MyBlackGridView.DataKeys[e.RowIndex].Value.ToString();
 
-        SqlConnection myCon = new SqlConnection(GlobalDB.tb.SqlConnString);
-        string strSelectCmd = "delete from xx_userblack where blackid=@BlackID";
-        SqlCommand myCmd = new SqlCommand(strSelectCmd, myCon);
-        myCmd.Parameters.AddWithValue("@BlackID", BlackID);
-        myCon.Open(); myCmd.ExecuteNonQuery();
-        myCon.Close(); BindMyBlack();
+        using (SqlConnection myCon = new SqlConnection(GlobalDB.tb.SqlConnString))
+        {
+            string strSelectCmd = "delete from xx_userblack where blackid=@BlackID";
+            SqlCommand myCmd = new SqlCommand(strSelectCmd, myCon);
+            myCmd.Parameters.AddWithValue("@BlackID", BlackID);
+            myCon.Open(); myCmd.ExecuteNonQuery();
+            myCon.Close();
+        }
+        BindMyBlack();
     }
     protected void BlackAddViewBtn_Click(object sender, ImageClickEventArgs e)
     {

@@ -15,9 +15,9 @@ public partial class User_UserCheck : System.Web.UI.Page
     {
         if (!this.Page.IsPostBack)
         {
-            string modStr = Request["mod"].ToString(); modStr = GlobalDB.CleanString.InputText(modStr, modStr.Length);
-            string LoginID = Request["u"].ToString(); LoginID = GlobalDB.CleanString.InputText(LoginID, LoginID.Length);
-            string paramCode = Request["code"].ToString();  paramCode = GlobalDB.CleanString.InputText(paramCode, paramCode.Length);
+            string modStr = Request["mod"] ?? ""; modStr = GlobalDB.CleanString.InputText(modStr, modStr.Length);
+            string LoginID = Request["u"] ?? ""; LoginID = GlobalDB.CleanString.InputText(LoginID, LoginID.Length);
+            string paramCode = Request["code"] ?? "";  paramCode = GlobalDB.CleanString.InputText(paramCode, paramCode.Length);
 
             //邮箱验证
             if(modStr=="mailcheck")

@@ -1,1 +1,1 @@
-<%@ Application Language="C#" Inherits="ASP.global_asax" ClassName="SiteApplication" %>
+<%@ Application Language="C#" Inherits="Global" %>

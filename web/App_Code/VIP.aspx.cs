@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Web;
-using System.Web.Profile;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -11,7 +10,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using System.Data.Sql;
 
-public class User_VIP : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public class User_VIP : System.Web.UI.Page
 {
     protected ScriptManager ScriptManager1;
     protected Inc_YanZen YanZen1;
@@ -24,14 +23,6 @@ public class User_VIP : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
     protected Inc_Footer1 Footer11;
     protected HtmlForm form1;
 
-    protected DefaultProfile Profile
-    {
-        get { return (DefaultProfile)Context.Profile; }
-    }
-    protected ASP.global_asax ApplicationInstance
-    {
-        get { return (ASP.global_asax)Context.ApplicationInstance; }
-    }
     protected void Page_Load(object sender, EventArgs e)
     {
         Menu1.MenuClassID = "8";

@@ -65,7 +65,7 @@ public class AdminTests
             Assert.Contains("协议 " + z, b.Html);
             b.Post("Button1", "OldText", "", "NewText", a);  // 没填要替换的文字：什么也不换
             Assert.Contains("协议 " + z, b.Html);
-            b.Post("EditDate");
+            b.Post("EditBtn");
             Assert.Contains("协议保存成功", b.Html);
             Assert.Contains("<p>协议 " + z + "</p>", new Browser(site).Get("/User/Registration.aspx"));
         }, "App_Data/Agreement.xml");
@@ -79,7 +79,7 @@ public class AdminTests
         {
             var b = site.Admin();
             b.Get("/Admin/xx_footer.aspx");
-            b.Post("EditDate", "Editor1", "<b>" + mark + "</b>");
+            b.Post("EditBtn", "Editor1", "<b>" + mark + "</b>");
             Assert.Contains("底部样式保存成功", b.Html);
             Assert.Contains("<b>" + mark + "</b>", new Browser(site).Get("/User/Login.aspx"));
         }, "App_Data/Footer.xml");

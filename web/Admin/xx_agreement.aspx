@@ -10,7 +10,7 @@
 <p>查找：<asp:TextBox ID="OldText" runat="server" /> 替换为：<asp:TextBox ID="NewText" runat="server" />
 <asp:Button ID="Button1" runat="server" Text="替换" OnClick="Button1_Click" /></p>
 <p><textarea id="Editor1" runat="server" rows="20" cols="100"></textarea></p>
-<p><asp:Button ID="EditDate" runat="server" Text="保存协议" OnClick="EditDate_Click" />
+<p><asp:Button ID="EditBtn" runat="server" Text="保存协议" OnClick="EditBtn_Click" />
 <asp:Label ID="ErrorLabel" runat="server" ForeColor="Red" /></p>
 </form>
 </body>

@@ -30,7 +30,7 @@ public partial class Admin_xx_agreement : System.Web.UI.Page
 
         Editor1.Value = oldtext.Length == 0 ? Editor1.Value : Editor1.Value.Replace(oldtext, newtext);
     }
-    protected void EditDate_Click(object sender, EventArgs e)
+    protected void EditBtn_Click(object sender, EventArgs e)
     {
         DataTable mytable = XmlClass.GetDataSetByXml("~/App_Data/Agreement.xml").Tables[0];
         string agreement = Editor1.Value.ToString();

@@ -8,7 +8,7 @@
 <uc2:YanZen ID="YanZen1" runat="server" />
 <a href="/Admin/">管理首页</a>
 <p><textarea id="Editor1" runat="server" rows="12" cols="100"></textarea></p>
-<p><asp:Button ID="EditDate" runat="server" Text="保存" OnClick="EditDate_Click" />
+<p><asp:Button ID="EditBtn" runat="server" Text="保存" OnClick="EditBtn_Click" />
 <asp:Label ID="ErrorLabel" runat="server" ForeColor="Red" /></p>
 </form>
 </body>

@@ -23,7 +23,7 @@ public partial class Admin_xx_footer : System.Web.UI.Page
         Editor1.Value = myds.Rows[0]["Footer"].ToString();
         myds.Clear();
     }
-    protected void EditDate_Click(object sender, EventArgs e)
+    protected void EditBtn_Click(object sender, EventArgs e)
     {
         DataTable myds = XmlClass.GetDataSetByXml("~/App_Data/Footer.xml").Tables[0];
 

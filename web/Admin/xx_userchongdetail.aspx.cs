@@ -78,10 +78,10 @@ public partial class Admin_xx_userchongdetail : System.Web.UI.Page
         string LoginID = LoginIDLabel.Text.ToString();
         decimal addmoney = Convert.ToDecimal(GlobalDB.CleanString.InputText(AddMoneyText.Text, AddMoneyText.Text.Length));
         string admininfo = GlobalDB.CleanString.InputText(AdminInfoText.Text, AdminInfoText.Text.Length);
-        using (DBClassesDataContext mydate = new DBClassesDataContext())
+        using (DBClassesDataContext mydata = new DBClassesDataContext())
         {
             int chongid = Convert.ToInt32(ChongIDLabel.Text.ToString());
-            xx_UserChong mychong = mydate.xx_UserChong.Single(O => O.ChongID == chongid);
+            xx_UserChong mychong = mydata.xx_UserChong.Single(O => O.ChongID == chongid);
             if (mychong.ChongState != 0)
             {
                 Response.Redirect("xx_userchong.aspx"); // 已处理的申请不再处理
@@ -90,7 +90,7 @@ public partial class Admin_xx_userchongdetail : System.Web.UI.Page
             mychong.AdminInfo = admininfo;
             mychong.ChongState = 1;
             mychong.AdminDate = DateTime.Now;
-            mydate.SubmitChanges();
+            mydata.SubmitChanges();
         }
 
         string xinfo = "用户存款" + addmoney.ToString() + "元[存款号:" + ChongCodeLabel.Text.ToString() + "]";
@@ -103,10 +103,10 @@ public partial class Admin_xx_userchongdetail : System.Web.UI.Page
     protected void CloseBtn_Click(object sender, EventArgs e)
     {
         string admininfo = GlobalDB.CleanString.InputText(AdminInfoText.Text, AdminInfoText.Text.Length);
-        using (DBClassesDataContext mydate = new DBClassesDataContext())
+        using (DBClassesDataContext mydata = new DBClassesDataContext())
         {
             int chongid = Convert.ToInt32(ChongIDLabel.Text.ToString());
-            xx_UserChong mychong = mydate.xx_UserChong.Single(O => O.ChongID == chongid);
+            xx_UserChong mychong = mydata.xx_UserChong.Single(O => O.ChongID == chongid);
             if (mychong.ChongState != 0)
             {
                 Response.Redirect("xx_userchong.aspx"); // 已处理的申请不再处理
@@ -114,7 +114,7 @@ public partial class Admin_xx_userchongdetail : System.Web.UI.Page
             mychong.AdminInfo = admininfo;
             mychong.ChongState = 2;
             mychong.AdminDate = DateTime.Now;
-            mydate.SubmitChanges();
+            mydata.SubmitChanges();
         }
 
         Response.Redirect("xx_userchong.aspx");

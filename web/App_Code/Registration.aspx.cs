@@ -142,11 +142,11 @@ public class User_Registration : System.Web.UI.Page
                                     //写入推荐表
                                     using (DBClassesDataContext myDB = new DBClassesDataContext())
                                     {
-                                        xx_UserTuiJian adduser = new xx_UserTuiJian();
-                                        adduser.LoginID = myloginid;
-                                        adduser.TuiJianLoginID = mytuijianloginid;
-                                        adduser.InDate = DateTime.Now;
-                                        myDB.xx_UserTuiJian.InsertOnSubmit(adduser);
+                                        xx_UserTuiJian addtuijian = new xx_UserTuiJian();
+                                        addtuijian.LoginID = myloginid;
+                                        addtuijian.TuiJianLoginID = mytuijianloginid;
+                                        addtuijian.InDate = DateTime.Now;
+                                        myDB.xx_UserTuiJian.InsertOnSubmit(addtuijian);
                                         myDB.SubmitChanges();
                                     }
                                 }

@@ -86,12 +86,12 @@ public partial class User_Login : System.Web.UI.Page
 
         using (DBClassesDataContext SystemDB = new DBClassesDataContext())
         {
-            xx_UserLoginInfo a = new xx_UserLoginInfo();
-            a.LoginID = sLoginID;
-            a.LastLoginDateTime = System.DateTime.Now;
-            a.LastLoginIP = sLoginIp;
-            a.LastLoginCity = sLoginCity;
-            SystemDB.xx_UserLoginInfo.InsertOnSubmit(a);
+            xx_UserLoginInfo logininfo = new xx_UserLoginInfo();
+            logininfo.LoginID = sLoginID;
+            logininfo.LastLoginDateTime = System.DateTime.Now;
+            logininfo.LastLoginIP = sLoginIp;
+            logininfo.LastLoginCity = sLoginCity;
+            SystemDB.xx_UserLoginInfo.InsertOnSubmit(logininfo);
             SystemDB.SubmitChanges();
         }
 

@@ -36,14 +36,14 @@ public partial class User_MyBlackList : System.Web.UI.Page
 
         if (s_loginid != t_loginid)
         {
-            int f1 = GlobalDB.tb.CheckUserAnQuanMa(s_loginid, t_anquanpass);
-            if (f1 == 1)
+            int i_anquanrs = GlobalDB.tb.CheckUserAnQuanMa(s_loginid, t_anquanpass);
+            if (i_anquanrs == 1)
             {
-                int f2 = GlobalDB.tb.CheckLoginID(t_loginid);
-                if (f2 == 1)
+                int i_userrs = GlobalDB.tb.CheckLoginID(t_loginid);
+                if (i_userrs == 1)
                 {
-                    int f3 = GlobalDB.tb.GetSqlCount("select count(*) as num from xx_userblack where loginid='" + s_loginid.Replace("'", "''") + "' and blackloginid='" + t_loginid.Replace("'", "''") + "'");
-                    if (f3 == 0)
+                    int i_blackrs = GlobalDB.tb.GetSqlCount("select count(*) as num from xx_userblack where loginid='" + s_loginid.Replace("'", "''") + "' and blackloginid='" + t_loginid.Replace("'", "''") + "'");
+                    if (i_blackrs == 0)
                     {
                         using (DBClassesDataContext db = new DBClassesDataContext())
                         {

@@ -91,9 +91,9 @@ public partial class User_MyPass : System.Web.UI.Page
                     NewPass = GlobalDB.tb.Get_MD5(NewPass);
                     using (DBClassesDataContext SystemDB = new DBClassesDataContext())
                     {
-                        xx_User a = SystemDB.xx_User.Single(p => p.LoginID == loginid);
-                        a.UserPass = NewPass;
-                        a.EditDate = System.DateTime.Now;
+                        xx_User myuser = SystemDB.xx_User.Single(p => p.LoginID == loginid);
+                        myuser.UserPass = NewPass;
+                        myuser.EditDate = System.DateTime.Now;
                         SystemDB.SubmitChanges();
                     }
 
@@ -133,9 +133,9 @@ public partial class User_MyPass : System.Web.UI.Page
                         
                         using (DBClassesDataContext SystemDB = new DBClassesDataContext())
                         {
-                            xx_User a = SystemDB.xx_User.Single(p => p.LoginID == loginid);
-                            a.AnQuanPass = NewPass;
-                            a.EditDate = System.DateTime.Now;
+                            xx_User myuser = SystemDB.xx_User.Single(p => p.LoginID == loginid);
+                            myuser.AnQuanPass = NewPass;
+                            myuser.EditDate = System.DateTime.Now;
                             SystemDB.SubmitChanges();
                         }
 
@@ -179,10 +179,10 @@ public partial class User_MyPass : System.Web.UI.Page
 
                 using (DBClassesDataContext SystemDB = new DBClassesDataContext())
                 {
-                    xx_UserAnQuanMaCheck a = new xx_UserAnQuanMaCheck();
-                    a.LoginID = loginid;
-                    a.AnQuanMaCheck = UserCheck;
-                    SystemDB.xx_UserAnQuanMaCheck.InsertOnSubmit(a);
+                    xx_UserAnQuanMaCheck mycheck = new xx_UserAnQuanMaCheck();
+                    mycheck.LoginID = loginid;
+                    mycheck.AnQuanMaCheck = UserCheck;
+                    SystemDB.xx_UserAnQuanMaCheck.InsertOnSubmit(mycheck);
                     SystemDB.SubmitChanges();
                 }
                 
@@ -227,10 +227,10 @@ public partial class User_MyPass : System.Web.UI.Page
             {
                 using (DBClassesDataContext SystemDB = new DBClassesDataContext())
                 {
-                    xx_User a = SystemDB.xx_User.Single(p => p.LoginID == loginid);
-                    a.WenTi = ChkWenti;
-                    a.DaAn = ChkDaAn;
-                    a.EditDate = System.DateTime.Now;
+                    xx_User myuser = SystemDB.xx_User.Single(p => p.LoginID == loginid);
+                    myuser.WenTi = ChkWenti;
+                    myuser.DaAn = ChkDaAn;
+                    myuser.EditDate = System.DateTime.Now;
                     SystemDB.SubmitChanges();
                 }
 

@@ -20,8 +20,7 @@ public partial class Admin_select : System.Web.UI.Page
         string sqlstr = TextBox1.Text.ToString();
         using (SqlConnection conn = new SqlConnection(GlobalDB.tb.SqlConnString))
         {
-            string sql = sqlstr;
-            SqlDataAdapter myCmd = new SqlDataAdapter(sql, conn);
+            SqlDataAdapter myCmd = new SqlDataAdapter(sqlstr, conn);
             conn.Open();
 
             DataSet myds = new DataSet();

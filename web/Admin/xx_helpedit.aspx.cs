@@ -45,7 +45,7 @@ public partial class Admin_xx_helpedit : System.Web.UI.Page
         int Img = ImgCheck.Checked?1:0;
         // Convert.ToInt32 throws a FormatException when the text is empty or not a number, so
         // nothing is saved in that case.
-        int Hits=Convert.ToInt32(GlobalDB.CleanString.InputText(HitsText.Text, HitsText.Text.Length)); ;
+        int Hits=Convert.ToInt32(GlobalDB.CleanString.InputText(HitsText.Text, HitsText.Text.Length));
         string Detail = Editor1.Value.ToString();
 
         using (DBClassesDataContext dbdata = new DBClassesDataContext())

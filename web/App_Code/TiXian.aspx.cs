@@ -62,7 +62,6 @@ public class User_TiXian : System.Web.UI.Page
                     BindTiXianKindNameLabel();
                     TiXianOkLabel.Visible = false;
                     UpdatePanel1.Visible = true;
-                    TiXianOkLabel.Visible = false;
                 }
             }
             catch
@@ -70,7 +69,6 @@ public class User_TiXian : System.Web.UI.Page
                 BindTiXianKindNameLabel();
                 TiXianOkLabel.Visible = false;
                 UpdatePanel1.Visible = true;
-                TiXianOkLabel.Visible = false;
             }
 
             MyMoneyLabel.Text = GlobalDB.tb.GetUserMoney(Session["LoginID"].ToString()).ToString();
@@ -204,7 +202,7 @@ public class User_TiXian : System.Web.UI.Page
                 tempadd.TiXianKind = mykind;
                 tempadd.TiXianZanHao = myzanghao;
                 tempadd.TiXianZanHaoName = myname;
-                tempadd.TiXianMoney = mymoney; ;
+                tempadd.TiXianMoney = mymoney;
                 tempadd.BankName = mybankname;
                 tempadd.TiXianState = 0;
                 tempadd.InDate = DateTime.Now;

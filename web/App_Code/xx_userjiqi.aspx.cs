@@ -100,7 +100,7 @@ public class Admin_xx_userjiqi : System.Web.UI.Page
         string LoginID = GlobalDB.CleanString.InputText(this.LoginIDText.Text, this.LoginIDText.Text.Length).Trim().ToLower();
         Random ran = new Random();
         // Next(100, 5000) yields 100 to 4999; e.g. 2345 becomes the new account's JiFen.
-        int jf = Convert.ToInt32(ran.Next(100, 5000).ToString());
+        int jf = ran.Next(100, 5000);
 
         // A shorter ID shows an alert and leaves the typed text in the box.
         if (LoginID.Length >= 6)

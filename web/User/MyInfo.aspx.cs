@@ -68,7 +68,7 @@ public partial class User_MyInfo : System.Web.UI.Page
                     editinfo.MyTouXian = MyTouXian;
                     // The three region codes are replaced together, and only when a third-level
                     // region is chosen. A partial or untouched choice keeps the stored region.
-                    if (City3.ToString() != "0")
+                    if (City3 != 0)
                     {
                         editinfo.City1Code = City1;
                         editinfo.City2Code = City2;

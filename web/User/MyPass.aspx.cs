@@ -125,27 +125,25 @@ public partial class User_MyPass : System.Web.UI.Page
         {
             if (NewPass == NewPass2)
             {               
+                if (GlobalDB.tb.CheckUserAnQuanMa(loginid, OldPass) == 1)
                 {
-                    if (GlobalDB.tb.CheckUserAnQuanMa(loginid, OldPass) == 1)
-                    {
-                        NewPass = GlobalDB.tb.Get_MD5(NewPass);
+                    NewPass = GlobalDB.tb.Get_MD5(NewPass);
 
-                        
-                        using (DBClassesDataContext SystemDB = new DBClassesDataContext())
-                        {
-                            xx_User myuser = SystemDB.xx_User.Single(p => p.LoginID == loginid);
-                            myuser.AnQuanPass = NewPass;
-                            myuser.EditDate = System.DateTime.Now;
-                            SystemDB.SubmitChanges();
-                        }
-
-                        ErrJiaoYiLabel.Text = "安全交易码修改成功！";
-                        EditJiaoYiBtn.Visible = false;
-                    }
-                    else
+                    
+                    using (DBClassesDataContext SystemDB = new DBClassesDataContext())
                     {
-                        ErrJiaoYiLabel.Text = "原安全交易码输入错误！";
+                        xx_User myuser = SystemDB.xx_User.Single(p => p.LoginID == loginid);
+                        myuser.AnQuanPass = NewPass;
+                        myuser.EditDate = System.DateTime.Now;
+                        SystemDB.SubmitChanges();
                     }
+
+                    ErrJiaoYiLabel.Text = "安全交易码修改成功！";
+                    EditJiaoYiBtn.Visible = false;
+                }
+                else
+                {
+                    ErrJiaoYiLabel.Text = "原安全交易码输入错误！";
                 }
             }
             else

@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Admin pages for members, robot members, top-ups and withdrawals (J34-J38).
+// Admin pages for members, robot members, top-ups and withdrawals.
 [Collection("site")]
 public class AdminMemberTests
 {
@@ -24,7 +24,7 @@ public class AdminMemberTests
     }
 
     [Fact]
-    public void J34_UserListPagesAndLinksToDetail()
+    public void UserListPagesAndLinksToDetail()
     {
         string id = site.UniqueId("ul");
         site.Member(id);
@@ -44,7 +44,7 @@ public class AdminMemberTests
     }
 
     [Fact]
-    public void J35_UserInfoAddsAndDeductsAndResetsPassword()
+    public void UserInfoAddsAndDeductsAndResetsPassword()
     {
         string id = site.UniqueId("ui");
         var m = site.Member(id);
@@ -70,7 +70,7 @@ public class AdminMemberTests
     }
 
     [Fact]
-    public void J36_RobotMembersAddedCountedRefusedDeleted()
+    public void RobotMembersAddedCountedRefusedDeleted()
     {
         var admin = site.Admin();
         admin.Get("/Admin/xx_userjiqi.aspx");
@@ -100,7 +100,7 @@ public class AdminMemberTests
     }
 
     [Fact]
-    public void J37_TopUpCreditedAndAnotherClosed()
+    public void TopUpCreditedAndAnotherClosed()
     {
         string id = site.UniqueId("cz");
         var m = site.Member(id);
@@ -137,7 +137,7 @@ public class AdminMemberTests
     }
 
     [Fact]
-    public void J38_WithdrawalFilteredPaidRefusedClosed()
+    public void WithdrawalFilteredPaidRefusedClosed()
     {
         string id = site.UniqueId("tx");
         var m = site.Member(id);

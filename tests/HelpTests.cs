@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;
 
-// 帮助中心：分类（J28）、添加（J29）、修改删除（J30）、列表分页搜索（J31）、生成静态页（J32）。
+// 帮助中心：分类、添加、修改删除、列表分页搜索、生成静态页。
 [Collection("site")]
 public class HelpTests
 {

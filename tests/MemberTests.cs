@@ -7,7 +7,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Front page, sign-up, sign-in, mail check, member home, profile and passwords (J1-J11).
+// Front page, sign-up, sign-in, mail check, member home, profile and passwords.
 [Collection("site")]
 public class MemberTests
 {

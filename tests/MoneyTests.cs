@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using Xunit;
 
-// J12-J18: messages, blacklist, referral, top-up, withdrawal, VIP and trading pages of a member.
+// Messages, blacklist, referral, top-up, withdrawal, VIP and trading pages of a member.
 [Collection("site")]
 public class MoneyTests
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// J19-J21: a task stepped through on /Platform/RenWuView.aspx, shop-owner names, overdue tasks at session start.
+// A task stepped through on /Platform/RenWuView.aspx, shop-owner names, overdue tasks at session start.
 [Collection("site")]
 public class TaskTests
 {

@@ -1,7 +1,7 @@
 	/*
 	 * Opens the site's database through LINQ to SQL and exposes one queryable table per entity
 	 * class. Callers create a DBClassesDataContext, query or change rows through its table
-	 * properties, and write changes back with SubmitChanges. All contexts built by the first four
+	 * properties, and write changes back with SubmitChanges. All contexts built by the first three
 	 * constructors share one attribute-based mapping, so each entity class's mapping attributes
 	 * decide its table and columns.
 	 */

@@ -1,14 +1,9 @@
 using System;
 using System.Data;
-using System.Linq;
-using System.Web;
-using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using System.Data.Sql;
 
 public class User_Registration : System.Web.UI.Page
 {

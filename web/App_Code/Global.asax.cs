@@ -20,7 +20,7 @@ public class Global : System.Web.HttpApplication
 
 	private void Application_Error(Object sender, EventArgs e) 
 	{ 
-        }
+	}
 	
 	private void Session_Start(Object sender, EventArgs e) 
 	{
